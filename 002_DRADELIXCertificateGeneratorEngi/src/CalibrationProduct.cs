@@ -1,0 +1,16 @@
+namespace DRADELIX.Certificate.Generator.Engine
+{
+    class CalibrationProduct
+    {
+        public string Name
+        {
+            get;
+            set;
+        }
+        public string Version
+        {
+            get;
+            set;
+        }
+    }
+}

@@ -53,6 +53,7 @@ namespace DRADELIX.Certificate.Generator.Engine
             TemperatureSettings = new TemperatureSettings();
             CalibrationInstrument = new CalibrationInstrument();
             CalibrationUser = new CalibrationUser();
+            CalibrationProduct = new CalibrationProduct();
             SampleTempertures = new List<SampleTemperature>();
             CompanyDetails = new CompanyDetails();
             QualitySystem = new QualitySystem();
@@ -116,7 +117,7 @@ namespace DRADELIX.Certificate.Generator.Engine
             decoder.PopulateClass("Quality", QualitySystem);
             decoder.PopulateClass("CompanyDetails", CompanyDetails);
             decoder.PopulateClass("", this);
-            for (int loop = 1; loop < NumberSamples; loop++)
+            for (int loop = 1; loop <= NumberSamples; loop++)
             {
                 var sampleTemp = new SampleTemperature(loop);
                 sampleTemp.SetValue = decoder.GetValue<double>($"P1.S{loop}.SetValue");

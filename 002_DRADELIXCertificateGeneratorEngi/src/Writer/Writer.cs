@@ -113,8 +113,7 @@ namespace DRADELIX.Certificate.Generator.Engine.Writer
 
         public string LoggerSerialNumber
         {
-            // Despite the name this is the full logger name, description and serial together.
-            get { return m_DataRun.FullDRADELIXLoggerName; }
+            get { return m_DataRun.SerialNumber; }
         }
 
         private void WriteResourceToFile(byte[] data, string fileName)

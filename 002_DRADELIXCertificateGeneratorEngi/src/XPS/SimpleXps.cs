@@ -39,11 +39,11 @@ namespace DRADELIX.Certificate.Generator.Engine.XPS
             Close(null);
         }
 
-        public bool Close(string friendlNameToSign)
+        public bool Close(string friendlNameToSign = null)
         {
             if (m_Context != null)
             {
-                m_Context.Dispose();
+                m_Context.Close();
                 m_Writer.Write(m_Formattext);
                 m_Context = null;
             }

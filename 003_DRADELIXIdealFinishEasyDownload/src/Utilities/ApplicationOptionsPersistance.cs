@@ -47,10 +47,9 @@ namespace DRADELIX.IdealFinish.EasyDownload.Utilities
         {
             get
             {
-                // Checks the bare name against the current directory, not the
-                // CommonApplicationData path used by instances.
+                // Checks the CommonApplicationData path used by instances.
                 return !string.IsNullOrEmpty(BackingFileName)
-                    && File.Exists(BackingFileName);
+                    && File.Exists(new ApplicationOptionsPersistance(BackingFileName).m_ConfigurationFile);
             }
         }
 
@@ -168,6 +167,7 @@ namespace DRADELIX.IdealFinish.EasyDownload.Utilities
                 {
                     dict[name] = string.Format(CultureInfo.InvariantCulture, "{0}", newValue);
                 }
+                Directory.CreateDirectory(Path.GetDirectoryName(m_ConfigurationFile));
                 SerializeDictionaryToFile(dict, m_ConfigurationFile);
             }
             if (m_UseRegistryAsABackup)
@@ -221,9 +221,9 @@ namespace DRADELIX.IdealFinish.EasyDownload.Utilities
                 {
                     var name = keyName + "_" + i;
                     s_Log.Error(string.Format("Looking for element {0}  {1}\\{2}", i, c_Subkey, name));
-                    // Existence is checked in the registry, so elements found only in the file are
+                    // Existence is checked in the store that Get reads; missing elements are
                     // skipped and the result may be shorter than the count.
-                    if (Registry.GetValue(c_Subkey, name, null) != null)
+                    if (Get<object>(name, null) != null)
                     {
                         var srcComparerName = Get<T>(name, default(T));
                         sourceList.Add(srcComparerName);

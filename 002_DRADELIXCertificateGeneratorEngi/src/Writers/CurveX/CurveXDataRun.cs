@@ -60,7 +60,7 @@ namespace DRADELIX.Certificate.Generator.Engine.Writers.CurveX
                 DateTimeCalibrated = _calibrationCertificate.Date;
                 CalibrationTolerance = _calibrationCertificate.TemperatureSettings.Tolerance;
                 // Any units text other than exactly "°C" is treated as Fahrenheit.
-                TemperatureUnits = _calibrationCertificate.TemperatureSettings.Units == "°C" ? TemperatureUnits.Celsius : TemperatureUnits.Fahrenheit;
+                TemperatureUnits = _calibrationCertificate.TemperatureSettings.Units == "°C" ? TemperatureUnits.DegreesC : TemperatureUnits.DegreesF;
                 // SerialNumber is set on an earlier line, so this must follow it.
                 FullDRADELIXLoggerName = _calibrationCertificate.Logger.Description + " " + SerialNumber;
                 Username = _calibrationCertificate.CalibrationUser.Name;

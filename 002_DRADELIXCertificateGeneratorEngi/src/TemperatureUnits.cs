@@ -1,0 +1,8 @@
+namespace DRADELIX.Certificate.Generator.Engine
+{
+    public enum TemperatureUnits
+    {
+        DegreesC,
+        DegreesF
+    }
+}

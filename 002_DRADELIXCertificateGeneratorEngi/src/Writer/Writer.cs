@@ -140,7 +140,7 @@ namespace DRADELIX.Certificate.Generator.Engine.Writer
             {
                 // The embedded font must be on disk to load; the temp file is deleted right after
                 // loading.
-                var otfFile = Path.GetTempFileName() + ".otf";
+                var otfFile = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".otf");
                 WriteResourceToFile(Properties.Resource.BasierSquare_Regular, otfFile);
                 if (File.Exists(otfFile))
                 {
@@ -177,7 +177,7 @@ namespace DRADELIX.Certificate.Generator.Engine.Writer
             bool result;
             using (Doc = new SimpleXps(ApplicationOptions.CalibrationFolder, m_Output))
             {
-                var otfFile = Path.GetTempFileName() + ".otf";
+                var otfFile = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".otf");
                 WriteResourceToFile(Properties.Resource.BasierSquare_Regular, otfFile);
                 if (File.Exists(otfFile))
                 {

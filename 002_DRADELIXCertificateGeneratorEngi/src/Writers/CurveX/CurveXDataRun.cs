@@ -46,7 +46,7 @@ namespace DRADELIX.Certificate.Generator.Engine.Writers.CurveX
 
             if (calibrationCertificate != null)
             {
-                foreach (var sampleTemperature in _calibrationCertificate.SampleTempertures)
+                foreach (var sampleTemperature in _calibrationCertificate.SampleTemperatures)
                 {
                     var set = new SetOfCurveXReadings(sampleTemperature.SetValue);
                     set.Readings.AddRange(sampleTemperature.ProbeValues);

@@ -22,7 +22,7 @@ namespace DRADELIX.Certificate.Generator.Engine
 
         internal CalibrationUser CalibrationUser { get; }
 
-        internal List<SampleTemperature> SampleTempertures { get; }
+        internal List<SampleTemperature> SampleTemperatures { get; }
 
         internal CalibrationProduct CalibrationProduct { get; }
 
@@ -54,7 +54,7 @@ namespace DRADELIX.Certificate.Generator.Engine
             CalibrationInstrument = new CalibrationInstrument();
             CalibrationUser = new CalibrationUser();
             CalibrationProduct = new CalibrationProduct();
-            SampleTempertures = new List<SampleTemperature>();
+            SampleTemperatures = new List<SampleTemperature>();
             CompanyDetails = new CompanyDetails();
             QualitySystem = new QualitySystem();
         }
@@ -79,10 +79,10 @@ namespace DRADELIX.Certificate.Generator.Engine
         public void GenerateBlank(string tgtFileName)
         {
             var applicationOptions = new ApplicationOptions(SignatureFile, CompanyDetails);
-            var curveXCertificateWriter = new BlankCertificateWriter( applicationOptions, Console.Out);
-            if (curveXCertificateWriter.CreateBlank(tgtFileName))
+            var blankCertificateWriter = new BlankCertificateWriter( applicationOptions, Console.Out);
+            if (blankCertificateWriter.CreateBlank(tgtFileName))
             {
-                File.Copy(curveXCertificateWriter.FileName, tgtFileName, true);
+                File.Copy(blankCertificateWriter.FileName, tgtFileName, true);
                 return;
             }
         }
@@ -123,7 +123,7 @@ namespace DRADELIX.Certificate.Generator.Engine
                 sampleTemp.SetValue = decoder.GetValue<double>($"P1.S{loop}.SetValue");
                 for (int i = 1; i <= NumberProbes; i++)
                     sampleTemp.ProbeValues.Add(decoder.GetValue<double>($"P{i}.S{loop}.LoggerValue"));
-                SampleTempertures.Add(sampleTemp);
+                SampleTemperatures.Add(sampleTemp);
             }
             return true;
         }

@@ -42,8 +42,7 @@ namespace DRADELIX.Certificate.Generator.Engine.Writer
         {
             get
             {
-                var appPath = System.AppDomain.CurrentDomain.BaseDirectory;
-                return appPath;
+                return System.AppDomain.CurrentDomain.BaseDirectory;
             }
         }
     }
@@ -74,7 +73,7 @@ namespace DRADELIX.Certificate.Generator.Engine.Writer
 
         private int m_LineHeight = 15;
         private int BottomOfPage = 940;
-        private int LineHight = 15;
+        private int FooterLineHeight = 15;
 
         internal CertificateWriter(ICalibrationDataRun run, ApplicationOptions options, TextWriter output)
         {
@@ -200,7 +199,7 @@ namespace DRADELIX.Certificate.Generator.Engine.Writer
 
                 // Page goes from 40 to 760
 
-                Doc.FlowText(40, Line(0), m_DataRun.QualityCalibrationParagraph);
+                Doc.FlowText(LeftHand, Line(0), m_DataRun.QualityCalibrationParagraph);
 
                 CertificateDetails();
 
@@ -241,13 +240,13 @@ namespace DRADELIX.Certificate.Generator.Engine.Writer
 
         #endregion
 
-        private Color Color1 { get { return Color.FromRgb(0xEC, 0x6B, 0x06); } }
+        private Color AccentColor { get { return Color.FromRgb(0xEC, 0x6B, 0x06); } }
 
         private void DrawHeader()
         {
             int top = 48;
             Doc.DrawImage(ApplicationOptions.CompanyLogo, PageWidth - 136, top, 190);
-            Doc.FillArea(new SolidColorBrush(Color1), new PointCollection
+            Doc.FillArea(new SolidColorBrush(AccentColor), new PointCollection
             {
                 new Point(0,0),
                 new Point(164,0),
@@ -277,14 +276,14 @@ namespace DRADELIX.Certificate.Generator.Engine.Writer
             return 10;
         }
 
-        private int LineBarHeight { get { return LineHight; } }
+        private int LineBarHeight { get { return FooterLineHeight; } }
 
         private void DrawFooter()
         {
             var info = new FooterInfo();
             info.writer = this;
 
-            var brush = new SolidColorBrush(Color1);
+            var brush = new SolidColorBrush(AccentColor);
             var darkLinePen = new Pen(brush, 1.5);
             info.thinPen = new Pen(brush, 0.5);
 
@@ -307,8 +306,8 @@ namespace DRADELIX.Certificate.Generator.Engine.Writer
 
             // Footer rows 2.5 and 3.2 sit below the two address rows; footer y is line * 15 + 940
             // + 40, so row 2.5 is 1017.5 truncated to 1017.
-            Doc.SpecialText(8, (int)FooterColumnLeft(0), Footer(column + 2.5, ref info), 600, ApplicationOptions.CompanyDetails.Line1, TextAlignment.Left, info.textColor);
-            Doc.SpecialText(8, (int)FooterColumnLeft(0), Footer(column + 3.2, ref info), 600, ApplicationOptions.CompanyDetails.Line2, TextAlignment.Left, info.textColor);
+            Doc.SpecialText(8, FooterColumnLeft(0), Footer(column + 2.5, ref info), 600, ApplicationOptions.CompanyDetails.Line1, TextAlignment.Left, info.textColor);
+            Doc.SpecialText(8, FooterColumnLeft(0), Footer(column + 3.2, ref info), 600, ApplicationOptions.CompanyDetails.Line2, TextAlignment.Left, info.textColor);
 
             PointCollection points = new PointCollection();
             var right = PageWidth - 50;
@@ -334,7 +333,7 @@ namespace DRADELIX.Certificate.Generator.Engine.Writer
 
         private int Footer(double lineNumber, ref FooterInfo info)
         {
-            return (int)(lineNumber * LineHight) + BottomOfPage + LeftHand;
+            return (int)(lineNumber * FooterLineHeight) + BottomOfPage + LeftHand;
         }
 
         private static double DrawFooterBox(string section, double leftPosition, int lineOffset, bool drawBar, ref FooterInfo info)
@@ -375,8 +374,7 @@ namespace DRADELIX.Certificate.Generator.Engine.Writer
 
         private void CertificateDetails()
         {
-            var colourNeeded = Color.FromRgb(0xF5, 0xF5, 0xF5);
-            Doc.Box(colourNeeded, LeftHand, Line(7), PageWidth, LineHeight(2));
+            Doc.Box(Color.FromRgb(0xF5, 0xF5, 0xF5), LeftHand, Line(7), PageWidth, LineHeight(2));
             Doc.Box(Colors.Transparent, LeftHand, Line(9), PageWidth, LineHeight(17));
             Doc.CenterText(LeftHand, Line(7.5), $"CALIBRATION CERTIFICATE No.: {LoggerSerialNumber}");
             Doc.BoldText(50, Line(10), 150, "Instrument");
@@ -384,8 +382,7 @@ namespace DRADELIX.Certificate.Generator.Engine.Writer
             Doc.NormalText(170, Line(9.5), 500, "Manufacturer:DRADELIX");
             Doc.NormalText(170, Line(10.5), 500, $"Name:{LoggerName}");
             Doc.NormalText(170, Line(11.5), 500, $"Serial Number:{LoggerSerialNumber}");
-            var compliesas = $"Complies With:{m_DataRun.ISOCompliesRules}";
-            Doc.NormalText(170, Line(12.5), 500, compliesas);
+            Doc.NormalText(170, Line(12.5), 500, $"Complies With:{m_DataRun.ISOCompliesRules}");
 
             Doc.HorizLine(LeftHand, Line(14));
 

@@ -58,8 +58,7 @@ namespace DRADELIX.Certificate.Generator.Engine
                 var propName = string.IsNullOrEmpty(className) ? prop.Name : $"{className}.{prop.Name}";
                 if (_data.ContainsKey(propName))
                 {
-                    var x = System.Convert.ChangeType(_data[propName], prop.PropertyType, CultureInfo.InvariantCulture);
-                    prop.SetValue(value, x);
+                    prop.SetValue(value, System.Convert.ChangeType(_data[propName], prop.PropertyType, CultureInfo.InvariantCulture));
                 }
             }
         }

@@ -65,7 +65,6 @@ namespace DRADELIX.Certificate.Generator.Engine.Writers.CurveX
                 FullDRADELIXLoggerName = _calibrationCertificate.Logger.Description + " " + SerialNumber;
                 Username = _calibrationCertificate.CalibrationUser.Name;
                 Domain = _calibrationCertificate.CalibrationUser.Domain;
-                DateTimeCalibrated = _calibrationCertificate.Date;
                 Temperature = _calibrationCertificate.Ambient.Temperature;
                 Humidity = _calibrationCertificate.Ambient.Humidity;
                 Pressure = _calibrationCertificate.Ambient.Pressure;

@@ -22,7 +22,7 @@ namespace DRADELIX.Certificate.Generator.Engine.XPS
         private XpsDocumentWriter m_Writer;
         private Package m_Package;
         private string m_FileName;
-        private DrawingVisual m_Formattext;
+        private DrawingVisual m_Visual;
         private DrawingContext m_Context;
         private Pen m_BlackPen;
         private readonly int m_MaxWidth = 710;
@@ -39,12 +39,12 @@ namespace DRADELIX.Certificate.Generator.Engine.XPS
             Close(null);
         }
 
-        public bool Close(string friendlNameToSign = null)
+        public bool Close(string friendlyNameToSign = null)
         {
             if (m_Context != null)
             {
                 m_Context.Close();
-                m_Writer.Write(m_Formattext);
+                m_Writer.Write(m_Visual);
                 m_Context = null;
             }
             if (m_Package != null)
@@ -77,8 +77,8 @@ namespace DRADELIX.Certificate.Generator.Engine.XPS
             m_FileName = fileName;
             m_Package = Package.Open(m_FileName, FileMode.Create);
             m_Writer = XpsDocument.CreateXpsDocumentWriter(new XpsDocument(m_Package));
-            m_Formattext = new DrawingVisual();
-            m_Context = m_Formattext.RenderOpen();
+            m_Visual = new DrawingVisual();
+            m_Context = m_Visual.RenderOpen();
 
             return fileName;
         }
@@ -86,7 +86,7 @@ namespace DRADELIX.Certificate.Generator.Engine.XPS
         public void FlowText(double x, double y, string text)
         {
             var myMedFont = new FormattedText(text, CultureInfo.CurrentCulture, FlowDirection.LeftToRight,
-                new Typeface("Arial"), 12, new SolidColorBrush(Color.FromArgb(255, 0, 0, 0)), _pixelPerDip) { MaxTextWidth = m_MaxWidth };
+                new Typeface("Arial"), 12, new SolidColorBrush(Colors.Black), _pixelPerDip) { MaxTextWidth = m_MaxWidth };
             m_Context.DrawText(myMedFont, new Point(x, y));
         }
 
@@ -162,7 +162,7 @@ namespace DRADELIX.Certificate.Generator.Engine.XPS
         public void CenterText(int left, int top, string text)
         {
             var myMedFont = new FormattedText(text, CultureInfo.CurrentCulture, FlowDirection.LeftToRight,
-                new Typeface("Arial"), 14, new SolidColorBrush(Color.FromArgb(255,0,0,0)), _pixelPerDip)
+                new Typeface("Arial"), 14, new SolidColorBrush(Colors.Black), _pixelPerDip)
             { MaxTextWidth = m_MaxWidth };
             myMedFont.SetFontWeight(FontWeights.Bold, 0, text.Length);
             myMedFont.TextAlignment = TextAlignment.Center;
@@ -183,7 +183,7 @@ namespace DRADELIX.Certificate.Generator.Engine.XPS
         public double BoldText(int left, int top, int width, string text)
         {
             var myMedFont = new FormattedText(text, CultureInfo.CurrentCulture, FlowDirection.LeftToRight,
-                new Typeface("Arial"), 12, new SolidColorBrush(Color.FromArgb(255, 0, 0, 0)), _pixelPerDip);
+                new Typeface("Arial"), 12, new SolidColorBrush(Colors.Black), _pixelPerDip);
             myMedFont.SetFontWeight(FontWeights.Bold, 0, text.Length);
             myMedFont.TextAlignment = TextAlignment.Left;
             myMedFont.MaxTextWidth = width;
@@ -194,7 +194,7 @@ namespace DRADELIX.Certificate.Generator.Engine.XPS
         public double NormalText(int left, int top, int width, string text)
         {
             var myMedFont = new FormattedText(text, CultureInfo.CurrentCulture, FlowDirection.LeftToRight,
-                new Typeface("Arial"), 12, new SolidColorBrush(Color.FromArgb(255, 0, 0, 0)), _pixelPerDip);
+                new Typeface("Arial"), 12, new SolidColorBrush(Colors.Black), _pixelPerDip);
             myMedFont.TextAlignment = TextAlignment.Left;
             myMedFont.MaxTextWidth = width;
             m_Context.DrawText(myMedFont, new Point(left, top));
@@ -228,7 +228,7 @@ namespace DRADELIX.Certificate.Generator.Engine.XPS
 
         public void RightAlignText(int left, int top, int width, string text)
         {
-            RightAlignText(left, top, width, text, Color.FromArgb(255, 0, 0, 0));
+            RightAlignText(left, top, width, text, Colors.Black);
         }
 
         public void RightAlignText(int left, int top, int width, string text, Color color)
@@ -244,7 +244,7 @@ namespace DRADELIX.Certificate.Generator.Engine.XPS
             Color textColor = default (Color))
         {
             if (textColor == default(Color))
-                textColor = Color.FromArgb(255, 0, 0, 0);
+                textColor = Colors.Black;
             var child = new FormattedText(text, CultureInfo.CurrentCulture, FlowDirection.LeftToRight,
                 new Typeface("Arial"), 10, new SolidColorBrush(textColor), _pixelPerDip);
             child.TextAlignment = alignment;
@@ -257,7 +257,7 @@ namespace DRADELIX.Certificate.Generator.Engine.XPS
             Color textColor = default(Color))
         {
             if (textColor == default(Color))
-                textColor = Color.FromArgb(255, 0, 0, 0);
+                textColor = Colors.Black;
             var child = new FormattedText(text, CultureInfo.CurrentCulture, FlowDirection.LeftToRight,
                 _myTypeface, fontSize, new SolidColorBrush(textColor), _pixelPerDip);
             child.TextAlignment = alignment;
@@ -269,7 +269,7 @@ namespace DRADELIX.Certificate.Generator.Engine.XPS
         public double CenterText(bool isBold,int left,int colWidth, int top, string text)
         {
             var myMedFont = new FormattedText(text, CultureInfo.CurrentCulture, FlowDirection.LeftToRight,
-                new Typeface("Arial"), 12, new SolidColorBrush(Color.FromArgb(255, 0, 0, 0)), _pixelPerDip);
+                new Typeface("Arial"), 12, new SolidColorBrush(Colors.Black), _pixelPerDip);
         
             myMedFont.MaxTextWidth = colWidth;
             if (isBold)

@@ -310,7 +310,7 @@ namespace DRADELIX.Certificate.Generator.Engine.XPS
             // With no print queues, null is returned and assigned as the print ticket.
             if (iterator.MoveNext())
             {
-                defaultPrintQueue = (PrintQueue)iterator.Current;
+                defaultPrintQueue = iterator.Current;
             }
             else
             {

@@ -13,13 +13,13 @@ namespace DRADELIX.Certificate.Generator
                 return 2;
             }
 
-            string template = args[0];
+            string signatureFile = args[0];
             string certificateData = args[1];
             string outputFile = args[2];
 
             try
             {
-                Engine.CalibrationCertificate calcert = new Engine.CalibrationCertificate(template);
+                Engine.CalibrationCertificate calcert = new Engine.CalibrationCertificate(signatureFile);
 
                 // False from loading writes a blank certificate.
                 if (calcert.LoadFromFile(certificateData) == true)
@@ -38,7 +38,7 @@ namespace DRADELIX.Certificate.Generator
                     // Any exception, from loading or from generating, is retried as a blank
                     // certificate from a freshly built instance; if that succeeds the run still
                     // reports success.
-                    Engine.CalibrationCertificate calcert = new Engine.CalibrationCertificate(template);
+                    Engine.CalibrationCertificate calcert = new Engine.CalibrationCertificate(signatureFile);
                     calcert.GenerateBlank(outputFile);
                     return 0;
                 }

@@ -225,8 +225,7 @@ namespace DRADELIX.IdealFinish.EasyDownload.Utilities
                     // skipped and the result may be shorter than the count.
                     if (Get<object>(name, null) != null)
                     {
-                        var srcComparerName = Get<T>(name, default(T));
-                        sourceList.Add(srcComparerName);
+                        sourceList.Add(Get<T>(name, default(T)));
                     }
                 }
                 retValue = sourceList.ToArray();

@@ -49,14 +49,14 @@ namespace DRADELIX.IdealFinish.EasyDownload.Utilities
         }
 
         // Opens a file with notepad
-        private void NotepadWithFile(string p)
+        private void NotepadWithFile(string fileName)
         {
             var pProcess = new Process
             {
                 StartInfo =
                 {
                     FileName = "notepad.exe",
-                    Arguments = "\"" + p + "\""
+                    Arguments = "\"" + fileName + "\""
                 }
             };
             pProcess.Start();
